@@ -1,0 +1,18 @@
+using System;
+
+namespace SoldaNex.Library.IrcParser
+{
+    public class EventNoticeArgs : EventArgs
+    {
+        public readonly string Destination;
+        public readonly string Message;
+        public readonly string Origin;
+
+        public EventNoticeArgs(string _dest, string _msg, string _orgin)
+        {
+            Destination = _dest;
+            Message = _msg;
+            Origin = _orgin;
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Text;
+
+namespace System.IO
+{
+    public enum FileState
+    {
+        Open,
+        Closed,
+        InUses
+    }
+    public enum FileOperationMode
+    {
+        Synchronous,
+        Asynchronous
+    }
+    class TextFile:IDisposable
+    {
+        FileState streamState = FileState.Closed;
+        public byte[] Bytes
+        {
+            get { return byteField; }
+            set { byteField = value; }
+        }
+
+        public string TextContent
+        {
+            get
+            {
+                return TextEncoding.GetString(byteField);
+            }
+            set
+            {
+                byteField = TextEncoding.GetBytes(value);
+            }
+        }
+
+        public string FilePath
+        {
+            get { return filepathField; }
+            set { filepathField = value; }
+        }
+        public string[] Lines
+        {
+            get
+            {
+                // Every access rereads the file, including each indexer call.
+                string Linestr = this.ReadAll(FileOperationMode.Synchronous);
+                // Each newline character splits on its own, so "a\r\nb" gives three entries with
+                // an empty one in the middle.
+                string[] fLines = Linestr.Split(Environment.NewLine.ToCharArray());
+                return fLines;
+            }
+        }
+        public string this[int index]
+        {
+            get
+            {
+                return Lines[index];
+            }
+        }
+        public Encoding TextEncoding = Encoding.UTF8;
+        private string filepathField;
+        FileStream fs;
+        private byte[] byteField;
+        public TextFile(string _FilePath)
+        {
+            if (_FilePath != string.Empty)
+            {
+                FilePath = _FilePath;
+            }
+            else
+            {
+                new ArgumentException("Filepath cannot be null");
+            }
+        }
+        public bool Open()
+        {
+            try
+            {
+                // OpenOrCreate makes a missing file empty instead of failing.
+                fs = new FileStream(filepathField, FileMode.OpenOrCreate);
+                // Locks the length the file has when opened, so other processes cannot read or
+                // write that range while this stream holds it.
+                fs.Lock(0, fs.Length);
+                streamState = FileState.Open;
+                return true;
+            }
+            catch (Exception)
+            {
+                // Any failure, such as the file being locked elsewhere, gives false and leaves the
+                // state Closed.
+                return false;
+            }
+        }
+        public void Close()
+        {
+            fs.Close();
+        }
+        public string ReadAll(FileOperationMode Mode)
+        {
+            // Only an opened file with Synchronous mode yields content; every other case returns
+            // an empty string.
+            switch (streamState)
+            {
+                case FileState.Open:
+                    switch (Mode)
+                    {
+                        case FileOperationMode.Synchronous:
+                            return fs.Read(0, (int)fs.Length, System.Text.Encoding.Default);
+                        case FileOperationMode.Asynchronous:
+                            break;
+                        default:
+                            break;
+                    }
+                    break;
+                case FileState.Closed:
+                    break;
+                case FileState.InUses:
+                    break;
+                default:
+                    break;
+            }
+            return string.Empty;
+        }
+        public void Dispose()
+        {
+            this.fs.Close();
+        }
+        internal void OverWrite(string p)
+        {
+            byte[] Bytes = TextEncoding.GetBytes(p);
+            // Writes at the stream's current position; bytes past the written length stay in the
+            // file.
+            fs.Write(Bytes, 0, Bytes.Length);
+        }
+    }
+}
