@@ -2,6 +2,8 @@ using System;
 using System.CodeDom.Compiler;
 using System.Xml.Serialization;
 
+namespace SoldaNex.Library.XmlModels {
+
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "3.5.20706.1")]
  [System.SerializableAttribute()]
  [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -17,6 +19,8 @@ using System.Xml.Serialization;
     private string eMAILField;
     
     private string pREVSERVField;
+
+    private string pREVPORTField;
     
     [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public string NICK {
@@ -57,6 +61,16 @@ using System.Xml.Serialization;
             this.pREVSERVField = value;
         }
     }
+
+    [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public string PREVPORT {
+        get {
+            return this.pREVPORTField;
+        }
+        set {
+            this.pREVPORTField = value;
+        }
+    }
 }
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "3.5.20706.1")]
@@ -78,4 +92,5 @@ public class NewDataSet {
             this.itemsField = value;
         }
     }
+}
 }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SoldaNex;
+using SoldaNex.Forms;
 using System.Drawing.Drawing2D;
 
 namespace SoldaNex

@@ -36,6 +36,14 @@ namespace System
 	}
 
 	/// <summary>
+	/// The elements from startIndex on, joined by the separator: {"a","b","c"} from 1 gives "b c".
+	/// </summary>
+	public static string Merge(this string[] TabString, string separator, int startIndex)
+	{
+	return string.Join(separator, TabString, startIndex, Math.Max(TabString.Length - startIndex, 0));
+	}
+
+	/// <summary>
 	/// An empty string returns false, because \s+ needs at least one character.
 	/// </summary>
 	public static bool ContainsOnlySpaces(this string str)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -135,11 +136,11 @@ namespace SoldaNex.Controls
                         int pos = sb.ToString().IndexOf((char)0x02);
                         if (cbi % 2 == 0 && cbi > 0)
                         {
-                            sb.Replace((char)0x02, @"\b0 ", pos, 1);
+                            sb.Replace("\u0002", @"\b0 ", pos, 1);
                         }
                         else
                         {
-                            sb.Replace((char)0x02, @"\b ", pos, 1);
+                            sb.Replace("\u0002", @"\b ", pos, 1);
                         }
                         cbi++;
                     }

@@ -665,6 +665,7 @@ namespace SoldaNex.Forms {
 			// 
 			this.sideBarStrip.AllowItemReorder = true;
 			this.sideBarStrip.AutoSize = false;
+			this.sideBarStrip.ContextMenuStrip = this.sideBarMenuStrip;
 			this.sideBarStrip.Dock = System.Windows.Forms.DockStyle.Left;
 			this.sideBarStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.toolStripButton1,

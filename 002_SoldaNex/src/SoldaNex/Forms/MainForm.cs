@@ -21,7 +21,6 @@ using System.IO;
 using System.Dynamic;
 using System.Runtime.InteropServices;
 using System.Resources;
-using ColorTextBox;
 using System.Drawing;
 using System.Drawing.Printing;
 
@@ -180,7 +179,7 @@ namespace SoldaNex.Forms {
 		}
 
 		void ExitToolStripMenuItemClick(object sender, EventArgs e) {
-
+			Close();
 		}
 		
 		public delegate void SyncBehaviour(bool state);
@@ -907,7 +906,7 @@ namespace SoldaNex.Forms {
 			// Deluser leaves our own nick alone, so a kick of us shows as KICKEDME instead.
 			if(e.Nick == Nickname)
 				actiononchan("KICKEDME", GetNickFromMask(e.Origin), e.Chan, e.Reason);
-			else actiononchan("KICK", GetNickFromMask(e.Origin), e.Nick, e.Chan + "\t" + e.Reason);
+			else actiononchan("KICK", GetNickFromMask(e.Origin), e.Chan, e.Nick + "\t" + e.Reason);
 		}
 
 		private void monparser_OnJoin(object sender, EventJoinArgs e) {
@@ -1622,7 +1621,7 @@ namespace SoldaNex.Forms {
 		}
 
 		private void tsButtonChannels_Click(object sender, EventArgs e) {
-
+			GetChanList();
 		}
 		#endregion
 

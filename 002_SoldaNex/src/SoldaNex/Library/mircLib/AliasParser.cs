@@ -15,12 +15,12 @@ namespace SoldaNex.Library.mircLib
 
     internal class AliasParser
     {
-        private readonly SoldaNex.Library.Extensions.TextFile AliasFile;
+        private readonly System.IO.TextFile AliasFile;
         private string[] lines;
 
         public AliasParser(string filepath)
         {
-            AliasFile = new TextFile(filepath);
+            AliasFile = new System.IO.TextFile(filepath);
             AliasFile.Open();
             lines = AliasFile.Lines;
             AliasFile.Close();

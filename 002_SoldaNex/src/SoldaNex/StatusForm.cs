@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using SoldaNex.Forms;
 
 namespace SoldaNex
 {
@@ -10,7 +11,7 @@ namespace SoldaNex
     /// Status window. It shows server text with IRC colour codes and passes typed lines to the main
     /// form.
     /// </summary>
-    public class MonStatus : Form
+    public class StatusForm : Form
     {
         public delegate void SyncFillRichText(string _msg, Color _Fore, Color _Back);
 
@@ -21,7 +22,7 @@ namespace SoldaNex
         /// </summary>
         private int MainThreadId;
 
-        public MonStatus(MainForm monpapa)
+        public StatusForm(MainForm monpapa)
         {
             papa = monpapa;
             InitializeComponent();
@@ -142,6 +143,14 @@ namespace SoldaNex
             AddMsgColor(msg, Color.BurlyWood, richTextBox1.BackColor);
         }
 
+        /// <summary>
+        /// Shows msg as a line of its own.
+        /// </summary>
+        public void WriteLine(string msg)
+        {
+            Disp(msg.EndsWith("\n") ? msg : msg + "\n");
+        }
+
         private void MonStatusMouseEnter(object sender, EventArgs e)
         {
             Opacity = 1d;
@@ -223,7 +232,7 @@ namespace SoldaNex
             {
                 e.Handled = true;
                 string line = textBox1.Text;
-                papa.treatline(line, "\tStatus");
+                papa.Treatline(line, "\tStatus");
                 textBox1.Clear();
             }
         }
@@ -249,7 +258,7 @@ namespace SoldaNex
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(MonStatus));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(StatusForm));
             this.splitContainer1 = new SplitContainer();
             this.richTextBox1 = new RichTextBox();
             this.textBox1 = new TextBox();
