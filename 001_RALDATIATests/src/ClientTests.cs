@@ -20,7 +20,9 @@ namespace RALDATIA.Tests
     public async Task TestConnectAndSend()
     {
       mrConnect = new ManualResetEvent(false);
-      IrcClient client = new IrcClient("irc.europnet.org", 6667);
+      // The host is a setting (IRC_TEST_HOST / IRC_TEST_PORT) that the test run points at its own server.
+      IrcClient client = new IrcClient(Environment.GetEnvironmentVariable("IRC_TEST_HOST") ?? "irc.europnet.org",
+        int.Parse(Environment.GetEnvironmentVariable("IRC_TEST_PORT") ?? "6667"));
       // Subscribe before Connect so the event cannot fire unobserved.
       client.ClientConnected += Client_OnConnected;
       await client.Connect("");
