@@ -14,7 +14,7 @@ namespace SoldaNex.Forms
         public string nom;
         protected readonly MainForm Papa;
         private readonly ChannelStyle _style;
-        protected readonly IrcRichTextBox TextArea = new IrcRichTextBox { Dock = DockStyle.Fill, ReadOnly = true, BackColor = Color.White };
+        protected readonly IrcRichTextBox TextArea = new IrcRichTextBox { Name = "TextArea", Dock = DockStyle.Fill, ReadOnly = true, BackColor = Color.White };
         protected readonly TextBox InputBox = new TextBox { Dock = DockStyle.Bottom, Name = "InputBox" };
 
         protected ChatForm(MainForm papa, string name, ChannelStyle style)

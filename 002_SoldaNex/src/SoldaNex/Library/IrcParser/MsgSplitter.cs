@@ -17,7 +17,7 @@ namespace SoldaNex.Library.IrcParser
                 meslignes = msg.Split('\r');
                 for (int t = 0; t < meslignes.Length; t++)
                 {
-                    while (meslignes[t].StartsWith("\0")) meslignes[t] = meslignes[t].TrimStart("\0".ToCharArray());
+                    while (meslignes[t].StartsWith("\0", System.StringComparison.Ordinal)) meslignes[t] = meslignes[t].TrimStart("\0".ToCharArray());
                     while (meslignes[t].StartsWith("\r")) meslignes[t] = meslignes[t].TrimStart("\r".ToCharArray());
                     while (meslignes[t].StartsWith("\n")) meslignes[t] = meslignes[t].TrimStart("\n".ToCharArray());
                     meslignes[t] = meslignes[t].TrimStart('\n');
