@@ -40,6 +40,7 @@ namespace RALDATIA.Tests
 
         public static T Run<T>(Func<T> f)
         {
+            if (!Invoker.InvokeRequired) return f();
             IAsyncResult call = Invoker.BeginInvoke(f);
             if (!call.AsyncWaitHandle.WaitOne(30000)) throw new TimeoutException("the UI thread did not answer");
             return (T)Invoker.EndInvoke(call);

@@ -1334,7 +1334,9 @@ namespace SoldaNex.Forms {
 		public void Getfocus(ToolStripButton tofocus) {
 			var child = _childArray.Where(c => c.Button == tofocus).First();
 			ClickSwitch(child);
-			ActivateMdiChild(child.Window);
+			// Mono raises MdiChildActivate again for the child that is already active.
+			if(ActiveMdiChild != child.Window)
+				ActivateMdiChild(child.Window);
 			child.Window.Focus();
 		}
 		#endregion
