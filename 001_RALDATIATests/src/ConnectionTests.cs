@@ -13,7 +13,7 @@ namespace RALDATIA.Tests
         [TestMethod]
         public void StartCreatesDefaultsAndFillsServerList()
         {
-            using (var app = new App(false, folder =>
+            using (var app = new App(false, writeOptions: false, prepare: folder =>
             {
                 var servers = new ServerFactory(Path.Combine(folder, "ServersList.xml"));
                 servers.AddGroup("LocalNet");
@@ -46,6 +46,63 @@ namespace RALDATIA.Tests
                 Assert.AreEqual(TestServer.Host, options.PREVSERV);
                 Assert.AreEqual(TestServer.Port.ToString(), options.PREVPORT);
                 Assert.IsTrue(Ui.WaitFor(() => app.Get<ToolStripStatusLabel>("tsItemPing").Text.EndsWith("Ms") && app.Get<ToolStripStatusLabel>("tsItemPing").Text != "0 Ms"));
+            }
+        }
+        [TestMethod]
+        public void ServerListEntryConnectsThere()
+        {
+            using (var app = new App(false, folder =>
+            {
+                var servers = new ServerFactory(Path.Combine(folder, "ServersList.xml"));
+                servers.AddGroup("LocalNet");
+                servers.AddServer("Local", TestServer.Host, TestServer.Port, servers.WorkingList.Items[0].NetworkID);
+                servers.Save();
+            }))
+            {
+                Ui.Run(() => ((ToolStripMenuItem)app.Get<ToolStripMenuItem>("serverListToolStripMenuItem").DropDownItems[0]).DropDownItems[0].PerformClick());
+                Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"), app.Status);
+                Assert.AreEqual(TestServer.Port.ToString(), new OptionsFactory(Path.Combine(app.DataFolder, "options.xml")).CurrentConfig.PREVPORT);
+            }
+        }
+
+        [TestMethod]
+        public void ServerCommandReplacesTheConnectionAndReportsBadArguments()
+        {
+            using (var app = new App(false))
+            {
+                app.TypeInStatus("/server " + TestServer.Host + " notaport");
+                Assert.IsTrue(app.StatusShows("Server command: Bad port"));
+                app.TypeInStatus("/server " + TestServer.Host);
+                Assert.IsTrue(app.StatusShows("Server command: missing port argument"));
+                app.TypeInStatus("/server " + TestServer.Host + " " + TestServer.Port);
+                Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"), app.Status);
+                // ngircd reads nothing from a client while its penalty time runs, the closing of the
+                // first connection included; a user is no faster than this.
+                System.Threading.Thread.Sleep(3000);
+                app.TypeInStatus("/server " + TestServer.Host + " " + TestServer.Port);
+                Assert.IsTrue(app.StatusShows("*** Disconnected"));
+                Assert.IsTrue(Ui.WaitFor(() => app.Status.Split(new[] { "Welcome to the Internet Relay Network" }, System.StringSplitOptions.None).Length == 3), app.Status);
+            }
+        }
+
+        [TestMethod]
+        public void DisconnectRemovesChannelButtonsAndRestoresTheControls()
+        {
+            using (var app = new App())
+            {
+                app.Click("tsConnectDisconnectButton");
+                Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"));
+                app.Join("#d" + app.Nick);
+                app.Click("tsConnectDisconnectButton");
+                Assert.IsTrue(app.StatusShows("*** Disconnected"));
+                Assert.IsTrue(Ui.WaitFor(() => app.Get<ToolStrip>("sideBarStrip").Items.Count == 2));
+                Assert.IsTrue(Ui.Run(() => app.Get<ToolStripMenuItem>("connectToolStripMenuItem").Enabled && !app.Get<ToolStripMenuItem>("disconnectToolStripMenuItem").Enabled));
+                Assert.AreEqual("Not ClientConnected", Ui.Run(() => app.Get<StatusStrip>("statusStrip1").Items[1].Text));
+
+                app.Click("connectToPreviousServerToolStripMenuItem");
+                Assert.IsTrue(Ui.WaitFor(() => app.Get<StatusStrip>("statusStrip1").Items[1].Text == "ClientConnected"));
+                app.Click("disconnectToolStripMenuItem");
+                Assert.IsTrue(Ui.WaitFor(() => app.Status.Split(new[] { "*** Disconnected" }, System.StringSplitOptions.None).Length == 3));
             }
         }
     }

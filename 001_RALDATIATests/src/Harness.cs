@@ -88,14 +88,16 @@ namespace RALDATIA.Tests
         public readonly string DataFolder;
         public readonly string Nick;
 
-        public App(bool pointAtTestServer = true, Action<string> prepare = null)
+        /// <param name="pointAtTestServer">false leaves the default previous server in options.xml.</param>
+        /// <param name="writeOptions">false starts with no options.xml, as a first start does.</param>
+        public App(bool pointAtTestServer = true, Action<string> prepare = null, bool writeOptions = true)
         {
             Nick = "sx" + Interlocked.Increment(ref _count) + "n" + Environment.TickCount % 100000;
             DataFolder = Path.Combine(Path.GetTempPath(), "soldanex-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataFolder);
-            if (pointAtTestServer)
-                WriteOptions(TestServer.Host, TestServer.Port.ToString());
+            if (writeOptions)
+                WriteOptions(pointAtTestServer ? TestServer.Host : "irc.librenet.net", pointAtTestServer ? TestServer.Port.ToString() : "6667");
             prepare?.Invoke(DataFolder);
             Main = Ui.Run(() => { var form = new MainForm(); form.Show(); return form; });
         }
