@@ -60,10 +60,10 @@ namespace RALDATIA.Tests
         }
 
         /// <summary>Waits for an open form of type T, such as a dialog that a click opened.</summary>
-        public static T Dialog<T>() where T : Form
+        public static T Dialog<T>(Func<T, bool> match = null) where T : Form
         {
             T form = null;
-            Assert.IsTrue(WaitFor(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault()) != null), typeof(T).Name + " did not open");
+            Assert.IsTrue(WaitFor(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => match == null || match(f))) != null), typeof(T).Name + " did not open");
             return form;
         }
 
@@ -143,7 +143,12 @@ namespace RALDATIA.Tests
 
         public void Dispose()
         {
-            Ui.Run(() => { if (!Main.IsDisposed) Main.Close(); });
+            Ui.Run(() =>
+            {
+                // A dialog that a failed test left open would hold the next test in its modal loop.
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) dialog.Close();
+                if (!Main.IsDisposed) Main.Close();
+            });
         }
     }
 

@@ -1226,7 +1226,12 @@ namespace SoldaNex.Forms {
 			_chanList.Dispose();
 			_chanList = null;
 			ChannelListDisp = false;
-			SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle, -1, -1);
+			// Kernel32 is Windows only: where it is missing (Mono on Linux) the trim is skipped.
+			try {
+				SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle, -1, -1);
+			}
+			catch(TypeLoadException) {
+			}
 		}
 
 		public void KillChannel(Form win) {
