@@ -86,6 +86,10 @@ namespace RALDATIA.Tests
                 Assert.IsTrue(Ui.WaitFor(() => App.Users(window).Contains("@" + other.Nick)));
                 op.Send("MODE " + channel + " -o " + other.Nick);
                 Assert.IsTrue(Ui.WaitFor(() => App.Users(window).Contains("+" + other.Nick)));
+                op.Send("MODE " + channel + " +h " + other.Nick);
+                Assert.IsTrue(Ui.WaitFor(() => App.Users(window).Contains("%" + other.Nick)));
+                op.Send("MODE " + channel + " -h " + other.Nick);
+                Assert.IsTrue(Ui.WaitFor(() => App.Users(window).Contains("+" + other.Nick)));
                 Assert.IsTrue(App.Shows(window, "sets mode -o " + other.Nick));
                 other.Send("NICK r" + app.Nick);
                 Assert.IsTrue(Ui.WaitFor(() => App.Users(window).Contains("+r" + app.Nick)));
@@ -93,6 +97,11 @@ namespace RALDATIA.Tests
                 op.Send("KICK " + channel + " r" + app.Nick + " :out you go");
                 Assert.IsTrue(Ui.WaitFor(() => !App.Users(window).Any(u => u.EndsWith("r" + app.Nick))));
                 Assert.IsTrue(App.Shows(window, "r" + app.Nick + " was kicked by " + op.Nick + " (out you go"));
+                other.Send("JOIN " + channel);
+                Assert.IsTrue(Ui.WaitFor(() => App.Users(window).Contains("r" + app.Nick)));
+                other.Send("QUIT :gone home");
+                Assert.IsTrue(App.Shows(window, "r" + app.Nick + " has quit (\"gone home\""));
+                Assert.IsFalse(App.Users(window).Contains("r" + app.Nick));
                 op.Send("PART " + channel);
                 Assert.IsTrue(Ui.WaitFor(() => App.Users(window).SequenceEqual(new[] { app.Nick })));
                 Assert.IsTrue(App.Shows(window, op.Nick + " has left"));

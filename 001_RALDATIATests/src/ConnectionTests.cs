@@ -74,6 +74,7 @@ namespace RALDATIA.Tests
                 Assert.IsTrue(app.StatusShows("Server command: Bad port"));
                 app.TypeInStatus("/server " + TestServer.Host);
                 Assert.IsTrue(app.StatusShows("Server command: missing port argument"));
+                Assert.IsTrue(Ui.Run(() => app.Get<ToolStripMenuItem>("ttooToolStripMenuItem").Enabled), "Tools stays reachable");
                 app.TypeInStatus("/server " + TestServer.Host + " " + TestServer.Port);
                 Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"), app.Status);
                 // ngircd reads nothing from a client while its penalty time runs, the closing of the

@@ -54,18 +54,19 @@ namespace RALDATIA.Tests
         }
 
         [TestMethod]
-        public async Task PingIsAnsweredWithPong()
+        public async Task RegistrationSendsThePasswordAndPingIsAnswered()
         {
             var server = new TcpListener(IPAddress.Loopback, 0);
             server.Start();
             using (var app = new App(false, writeOptions: false))
             {
                 app.WriteOptions("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port.ToString());
-                app.TypeInStatus("/server 127.0.0.1 " + ((IPEndPoint)server.LocalEndpoint).Port);
+                app.TypeInStatus("/server 127.0.0.1 " + ((IPEndPoint)server.LocalEndpoint).Port + " sesame");
                 using (TcpClient client = await server.AcceptTcpClientAsync())
                 using (var reader = new StreamReader(client.GetStream()))
                 using (var writer = new StreamWriter(client.GetStream()) { NewLine = "\r\n", AutoFlush = true })
                 {
+                    Assert.AreEqual("PASS sesame", reader.ReadLine());
                     StringAssert.StartsWith(reader.ReadLine(), "NICK");
                     StringAssert.StartsWith(reader.ReadLine(), "USER");
                     writer.WriteLine(":srv 001 " + app.Nick + " :Welcome to the Internet Relay Network " + app.Nick);

@@ -25,8 +25,8 @@ namespace SoldaNex.Forms
 
         private readonly CheckedListBox _files = new CheckedListBox { Name = "Files", Location = new Point(8, 8), Size = new Size(380, 94) };
         private readonly TextBox _newPath = new TextBox { Name = "NewPath", Location = new Point(8, 108), Width = 220 };
-        private readonly TextBox _aliasText = new TextBox { Name = "AliasText", Location = new Point(8, 140), Size = new Size(380, 150), Multiline = true, ScrollBars = ScrollBars.Both, WordWrap = false };
-        private readonly Label _status = new Label { Name = "Status", Location = new Point(90, 300), Size = new Size(298, 23) };
+        private readonly TextBox _aliasText = new TextBox { Name = "AliasText", Location = new Point(8, 140), Size = new Size(380, 128), Multiline = true, ScrollBars = ScrollBars.Both, WordWrap = false };
+        private readonly Label _status = new Label { Name = "Status", Location = new Point(90, 278), Size = new Size(298, 23) };
         private readonly ComboBox _colors = new ComboBox { Name = "BackColor", Location = new Point(110, 12), Width = 160, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly TextBox _imagePath = new TextBox { Name = "ImagePath", Location = new Point(110, 44), Width = 190 };
         private readonly ComboBox _layouts = new ComboBox { Name = "ImageLayout", Location = new Point(110, 76), Width = 160, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -52,7 +52,7 @@ namespace SoldaNex.Forms
                 Command("Add", "Add", 236, 107, AddFile),
                 Command("Remove", "Remove", 316, 107, RemoveFile),
                 _aliasText,
-                Command("Save", "Save", 8, 299, SaveSelected),
+                Command("Save", "Save", 8, 274, SaveSelected),
                 _status
             });
 

@@ -1318,7 +1318,7 @@ namespace SoldaNex.Forms {
 		}
 
 		private void Disableconnect() {
-			menuStrip1.Items[2].Enabled = false;
+			fileToolStripMenuItem.DropDownItems[2].Enabled = false;
 		}
 
 		/// <summary>
