@@ -79,7 +79,7 @@ namespace RALDATIA.Tests
                 Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"), app.Status);
                 // ngircd reads nothing from a client while its penalty time runs, the closing of the
                 // first connection included; a user is no faster than this.
-                System.Threading.Thread.Sleep(3000);
+                System.Threading.Thread.Sleep(4000);
                 app.TypeInStatus("/server " + TestServer.Host + " " + TestServer.Port);
                 Assert.IsTrue(app.StatusShows("*** Disconnected"));
                 Assert.IsTrue(Ui.WaitFor(() => app.Status.Split(new[] { "Welcome to the Internet Relay Network" }, System.StringSplitOptions.None).Length == 3), app.Status);

@@ -105,22 +105,20 @@ namespace IrcNetLib
         public void SendIrcCmd(string command, string destination, string message)
         {
             string line;
-            string[] parts = (message ?? string.Empty).Trim().Split(new[] { ' ' }, 3);
+            string[] words = message.Trim().Split(new[] { ' ' }, command == "KICK" ? 3 : 2);
             switch (command)
             {
                 case "RAW":
                     line = message.Trim();
                     break;
                 case "TOPIC":
-                    parts = message.Trim().Split(new[] { ' ' }, 2);
-                    line = WithTrailing("TOPIC " + parts[0], parts.Length > 1 ? parts[1] : null);
+                    line = WithTrailing("TOPIC " + words[0], words.Length > 1 ? words[1] : null);
                     break;
                 case "ME":
-                    parts = message.Trim().Split(new[] { ' ' }, 2);
-                    line = "PRIVMSG " + parts[0] + " :\u0001ACTION " + (parts.Length > 1 ? parts[1].Trim() : string.Empty) + "\u0001";
+                    line = "PRIVMSG " + words[0] + " :\u0001ACTION " + (words.Length > 1 ? words[1].Trim() : string.Empty) + "\u0001";
                     break;
                 case "KICK":
-                    line = WithTrailing("KICK " + parts[0] + (parts.Length > 1 ? " " + parts[1] : string.Empty), parts.Length > 2 ? parts[2] : null);
+                    line = WithTrailing("KICK " + string.Join(" ", words, 0, Math.Min(words.Length, 2)), words.Length > 2 ? words[2] : null);
                     break;
                 default:
                     line = string.IsNullOrEmpty(destination)
@@ -158,10 +156,14 @@ namespace IrcNetLib
             }
         }
 
+        /// <summary>
+        /// Raises ClientDisconnected before closing, so the caller's handler runs now and the read
+        /// loop, which sees the close, raises nothing more.
+        /// </summary>
         public void Disconnect()
         {
-            _tcp?.Close();
             RaiseDisconnected();
+            _tcp?.Close();
         }
 
         private void RaiseDisconnected()
