@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SoldaNex.Library;
 using SoldaNex.Library.mircLib;
+using static SoldaNex.Forms.DialogControls;
 
 namespace SoldaNex.Forms
 {
@@ -78,18 +79,6 @@ namespace SoldaNex.Forms
         }
 
         public List<AliasFileDesc> FileList { get; }
-
-        private static Label Caption(string text, int y)
-        {
-            return new Label { Text = text, Location = new Point(8, y + 3), AutoSize = true };
-        }
-
-        private static Button Command(string name, string text, int x, int y, Action action)
-        {
-            var button = new Button { Name = name, Text = text, Location = new Point(x, y), Size = new Size(72, 23) };
-            button.Click += (s, e) => action();
-            return button;
-        }
 
         private void AddFile()
         {

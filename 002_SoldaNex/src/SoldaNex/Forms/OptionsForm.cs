@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SoldaNex.Library;
 using SoldaNex.Library.XmlModels;
+using static SoldaNex.Forms.DialogControls;
 
 namespace SoldaNex.Forms
 {
@@ -69,18 +70,6 @@ namespace SoldaNex.Forms
         private static TextBox Box(string name, int x, int y)
         {
             return new TextBox { Name = name, Location = new Point(x, y), Width = 150 };
-        }
-
-        private static Label Caption(string text, int y, int x = 8)
-        {
-            return new Label { Text = text, Location = new Point(x, y + 3), AutoSize = true };
-        }
-
-        private static Button Command(string name, string text, int x, int y, Action action)
-        {
-            var button = new Button { Name = name, Text = text, Location = new Point(x, y), Size = new Size(text.Length > 8 ? 150 : 72, 23) };
-            button.Click += (s, e) => action();
-            return button;
         }
 
         private NetworkServerList SelectedNetwork => _networks.SelectedItem as NetworkServerList;
