@@ -109,7 +109,7 @@ namespace RALDATIA.Tests
         }
 
         [TestMethod]
-        public void BeingKickedIsShownAsKickedMe()
+        public void OpOnlyModeIsRefusedInTheChannelAndBeingKickedIsShownAsKickedMe()
         {
             using (var app = new App())
             using (var op = new Peer("o" + app.Nick))
@@ -119,6 +119,8 @@ namespace RALDATIA.Tests
                 Assert.IsNotNull(op.WaitLine(" 366 "));
                 app.Connect();
                 ChanForm window = app.Join(channel);
+                Ui.Run(() => Ui.Type(Ui.Find<TextBox>(window, "InputBox"), "/mode " + channel + " +o " + app.Nick));
+                Assert.IsTrue(App.Shows(window, "You're not a channel operator"));
                 op.Send("KICK " + channel + " " + app.Nick + " :bye you");
                 Assert.IsTrue(App.Shows(window, "You were kicked from " + channel + " by " + op.Nick + " (bye you"));
             }

@@ -91,6 +91,7 @@ namespace RALDATIA.Tests
         {
             using (var app = new App())
             {
+                Assert.IsFalse(Ui.Run(() => app.Get<ToolStripMenuItem>("disconnectToolStripMenuItem").Enabled));
                 app.Click("tsConnectDisconnectButton");
                 Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"));
                 app.Join("#d" + app.Nick);

@@ -332,6 +332,7 @@ namespace SoldaNex.Forms {
 			// 
 			// disconnectToolStripMenuItem
 			// 
+			this.disconnectToolStripMenuItem.Enabled = false;
 			this.disconnectToolStripMenuItem.Name = "disconnectToolStripMenuItem";
 			this.disconnectToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			this.disconnectToolStripMenuItem.Text = "Disconnect";

@@ -718,7 +718,7 @@ namespace SoldaNex.Forms {
 		}
 
 		private void monparser_OnChanOpPrivNeeded(object sender, IrcFormatedMessage message) {
-			var channame = GetChannel(message.Origin);
+			var channame = GetChannel(message.Message);
 			((ChanForm)channame.Window).addevent("", "", "You're not a channel operator");
 		}
 
