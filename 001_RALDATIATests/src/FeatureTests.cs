@@ -78,7 +78,8 @@ namespace RALDATIA.Tests
                 Assert.AreEqual(Color.Black.ToArgb(), Ui.Run(() => app.Main.BackColor.ToArgb()));
                 Assert.IsNotNull(Ui.Run(() => app.Main.BackgroundImage));
                 Assert.AreEqual(ImageLayout.Stretch, Ui.Run(() => app.Main.BackgroundImageLayout));
-                StringAssert.Contains(File.ReadAllText(Path.Combine(app.DataFolder, "aliaslist.xml")), "<Active>true</Active>");
+                // aliaslist.xml is written after the editor's modal loop returns, on the UI thread.
+                Assert.IsTrue(Ui.WaitFor(() => File.ReadAllText(Path.Combine(app.DataFolder, "aliaslist.xml")).Contains("<Active>true</Active>")));
 
                 app.TypeInStatus("/yo " + peer.Nick + " fromeditor");
                 StringAssert.EndsWith(peer.WaitLine("PRIVMSG " + peer.Nick), ":fromeditor");
