@@ -202,6 +202,22 @@ namespace RALDATIA.Tests
                 Assert.IsTrue(Ui.WaitFor(() => bans.Items.Contains("bad!*@*")));
                 Ui.Run(() => { bans.SetItemChecked(0, true); Ui.Find<Button>(info, "btnUnban").PerformClick(); });
                 Assert.IsNotNull(op.WaitLine("MODE " + channel + " -b bad!*@*"));
+
+                op.Send("MODE " + channel + " +I friend!*@*");
+                Assert.IsNotNull(op.WaitLine("MODE " + channel + " +I friend!*@*"));
+                Ui.Run(() =>
+                {
+                    Ui.Find<TabControl>(info, "tabControl1").SelectedIndex = 1;
+                    CheckedListBox invites = Ui.Find<CheckedListBox>(info, "checkedListBox2");
+                    invites.Items.Add("friend!*@*", true);
+                    Ui.Find<Button>(info, "btnRemoveInvite").PerformClick();
+                });
+                Assert.IsNotNull(op.WaitLine("MODE " + channel + " -I friend!*@*"));
+
+                Ui.Run(() => info.SetModes("+ntkl", "sesame 50"));
+                Assert.AreEqual("sesame|50|True", Ui.Run(() => Ui.Find<TextBox>(info, "txtKey").Text + "|" + Ui.Find<TextBox>(info, "txtLimit").Text + "|" + Ui.Find<CheckBox>(info, "chkNoExMsg").Checked));
+                Ui.Run(() => info.SetModes("+nt", ""));
+                Assert.AreEqual("False|False", Ui.Run(() => Ui.Find<CheckBox>(info, "chkKey").Checked + "|" + Ui.Find<CheckBox>(info, "chkLimit").Checked));
             }
         }
     }

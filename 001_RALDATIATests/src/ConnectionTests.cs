@@ -62,6 +62,12 @@ namespace RALDATIA.Tests
                 Ui.Run(() => ((ToolStripMenuItem)app.Get<ToolStripMenuItem>("serverListToolStripMenuItem").DropDownItems[0]).DropDownItems[0].PerformClick());
                 Assert.IsTrue(app.StatusShows("Welcome to the Internet Relay Network"), app.Status);
                 Assert.AreEqual(TestServer.Port.ToString(), new OptionsFactory(Path.Combine(app.DataFolder, "options.xml")).CurrentConfig.PREVPORT);
+                // Picking a server while connected drops the first connection (after ngircd's
+                // penalty time, as in the /server test).
+                System.Threading.Thread.Sleep(4000);
+                Ui.Run(() => ((ToolStripMenuItem)app.Get<ToolStripMenuItem>("serverListToolStripMenuItem").DropDownItems[0]).DropDownItems[0].PerformClick());
+                Assert.IsTrue(app.StatusShows("*** Disconnected"), app.Status);
+                Assert.IsTrue(Ui.WaitFor(() => app.Status.Split(new[] { "Welcome to the Internet Relay Network" }, System.StringSplitOptions.None).Length == 3), app.Status);
             }
         }
 

@@ -83,6 +83,17 @@ namespace RALDATIA.Tests
 
                 app.TypeInStatus("/yo " + peer.Nick + " fromeditor");
                 StringAssert.EndsWith(peer.WaitLine("PRIVMSG " + peer.Nick), ":fromeditor");
+
+                Ui.Post(() => app.Click("AliasesToolStripButton"));
+                editor = Ui.Dialog<EditorForm>();
+                Ui.Run(() =>
+                {
+                    Ui.Find<CheckedListBox>(editor, "Files").SetItemChecked(0, false);
+                    editor.Close();
+                });
+                Assert.IsTrue(Ui.WaitFor(() => File.ReadAllText(Path.Combine(app.DataFolder, "aliaslist.xml")).Contains("<Active>false</Active>")));
+                app.TypeInStatus("/yo " + peer.Nick + " gone");
+                Assert.IsTrue(app.StatusShows("Warning Unknown Command: YO"), "a deactivated file's alias is no longer expanded");
             }
         }
 

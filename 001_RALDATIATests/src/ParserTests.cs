@@ -39,7 +39,11 @@ namespace RALDATIA.Tests
             p.OnNotice += (s, m) => _events.Add("notice|" + m.Origin + "|" + m.Message.TrimEnd());
             p.OnCtcp += (s, m) => _events.Add("ctcp|" + m.Origin + "|" + m.Message.TrimEnd());
             p.OnDCC += (s, e) => _events.Add("dcc|" + e.FileName + "|" + e.Address + "|" + e.Port + "|" + e.Size);
-            p.OnNumeric += (s, e) => { };
+            p.OnNumeric += (s, e) =>
+            {
+                if (e.FormatedMessage.type == IrcMessageType.RPL_WHOISCHANNELS)
+                    _events.Add("whoischannels|" + e.FormatedMessage.Origin + "|" + e.FormatedMessage.Message.TrimEnd());
+            };
             return p;
         }
 
@@ -60,20 +64,29 @@ namespace RALDATIA.Tests
                 ":srv 433 * me :Nickname already in use",
                 ":srv 421 me FOO :Unknown command",
                 ":srv 366 me #c :End of NAMES list",
+                ":srv 368 me #c :End of channel ban list",
+                ":srv 404 me #c :Cannot send to channel",
+                ":srv 353 me = #d solo",
+                ":srv 332 me #d word",
+                ":srv 322 me #e 1",
+                ":srv 319 me bob :@#c #d",
                 "") );
             CollectionAssert.AreEqual(new[]
             {
                 "welcome|:Welcome to the net me!u@h ", "motd|- the motd", "ping|:srv", "names|#c|@op +voice plain",
                 "topic|#c|the topic here", "liststart", "list|#c|3|the topic", "listend", "ban|#c|bad!*@*",
-                "error|" + IrcMessageType.ERR_NOSUCHNICK, "inuse|me :Nickname already in use", "unknown|FOO"
+                "error|" + IrcMessageType.ERR_NOSUCHNICK, "inuse|me :Nickname already in use", "unknown|FOO",
+                "motd|#c :End of channel ban list", "error|" + IrcMessageType.ERR_CANNOTSENDTOCHAN, "names|#d|solo", "topic|#d|word",
+                "list|#e|1|", "whoischannels|bob|@#c #d"
             }, _events);
         }
 
         [TestMethod]
-        public void TextWithoutCrlfGivesNoEvent()
+        public void TextWithoutCrlfIsParsedLineByLine()
         {
             Parser().Parse(":srv 001 me :Welcome");
-            Assert.AreEqual(0, _events.Count);
+            Parser().Parse("PING :a\nPING :b");
+            CollectionAssert.AreEqual(new[] { "welcome|:Welcome ", "ping|:a", "ping|:b" }, _events);
         }
 
         [TestMethod]
@@ -84,6 +97,7 @@ namespace RALDATIA.Tests
                 ":bob!u@h PART #c",
                 ":bob!u@h QUIT :gone home",
                 ":op!u@h KICK #c bob :go away",
+                ":op!u@h KICK #c bob",
                 ":bob!u@h NICK :robert",
                 ":op!u@h MODE #c +o bob",
                 ":bob!u@h PRIVMSG #c :hello \u000304red",
@@ -93,7 +107,7 @@ namespace RALDATIA.Tests
                 ""));
             CollectionAssert.AreEqual(new[]
             {
-                "join|:bob!u@h|#c", "part|:bob!u@h|#c", "quit|:bob!u@h|gone home ", "kick|:op!u@h|#c|bob|go away ",
+                "join|:bob!u@h|#c", "part|:bob!u@h|#c", "quit|:bob!u@h|gone home ", "kick|:op!u@h|#c|bob|go away ", "kick|:op!u@h|#c|bob|",
                 "nick|:bob!u@h|robert", "mode|:op!u@h|#c|+o bob", "msg|:bob!u@h|#c|hello \u000304red", "notice|:srv|a notice",
                 "ctcp|bob|\u0001VERSION\u0001", "dcc|file.txt|2130706433|5000|42"
             }, _events);

@@ -65,11 +65,21 @@ namespace SoldaNex
                 chkLimit.Checked = true;
                 txtLimit.Text = Args.UserLimit.ToString();
             }
+            else
+            {
+                chkLimit.Checked = false;
+                txtLimit.Text = string.Empty;
+            }
             // A null key and an empty key both mean no key.
             if (Args.Key != null && Args.Key != string.Empty)
             {
                 chkKey.Checked = true;
                 txtKey.Text = Args.Key;
+            }
+            else
+            {
+                chkKey.Checked = false;
+                txtKey.Text = string.Empty;
             }
             txtTopic.Text = Args.Topic;
             if (!Args.ImOp)
@@ -112,10 +122,10 @@ namespace SoldaNex
                     }
                     break;
                 case "btnRemoveInvite":
-                    // Sends one MODE -i command for each checked entry.
+                    // Sends one MODE -I command for each checked entry.
                     foreach (object item in checkedListBox2.CheckedItems)
                     {
-                        (this.ParentForm as MainForm).DoCmd("MODE", new string[] { channelnameField, "-i", item as string });
+                        (this.ParentForm as MainForm).DoCmd("MODE", new string[] { channelnameField, "-I", item as string });
                     }
                     break;
             }
@@ -147,7 +157,10 @@ namespace SoldaNex
             {
                 int last = Modes.Length - 1;
                 // Index 0 is never read as a mode letter.
-                for (int i = 1; i < last; i++)
+                // Extra holds the parameters in the order of their letters, e.g. "+kl key 50".
+                string[] extras = (Extra ?? string.Empty).Split(' ');
+                int e = 0;
+                for (int i = 1; i <= last; i++)
                 {
                     switch (Modes[i])
                     {
@@ -163,14 +176,14 @@ namespace SoldaNex
                         case 'i':
                             Args.modeInvite = true;
                             break;
-                        // 'k' and 'l' both read the one Extra value.
+                        // 'k' and 'l' each take the next parameter.
                         case 'k':
-                            Args.Key = Extra;
+                            Args.Key = extras[Math.Min(e++, extras.Length - 1)];
                             break;
                         case 'l':
-                            // TryParse sets the limit to 0 when Extra is not a number, e.g. "abc"
-                            // gives 0 and "50" gives 50.
-                            int.TryParse(Extra, out Args.UserLimit);
+                            // TryParse sets the limit to 0 when the parameter is not a number, e.g.
+                            // "abc" gives 0 and "50" gives 50.
+                            int.TryParse(extras[Math.Min(e++, extras.Length - 1)], out Args.UserLimit);
                             break;
                         case 'p':
                             Args.modePrivate = true;
@@ -442,8 +455,9 @@ namespace SoldaNex
     {
         protected override void OnRenderToolStripBackground(ToolStripRenderEventArgs e)
         {
-            e.Graphics.FillRectangle(new LinearGradientBrush(e.ToolStrip.ClientRectangle, SystemColors.ControlLightLight,
-			    SystemColors.ControlDark, 92, true), e.AffectedBounds); 
+            using (var brush = new LinearGradientBrush(e.ToolStrip.ClientRectangle, SystemColors.ControlLightLight,
+			    SystemColors.ControlDark, 92, true))
+                e.Graphics.FillRectangle(brush, e.AffectedBounds);
         }
     }
     /// <summary>

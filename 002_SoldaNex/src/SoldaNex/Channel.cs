@@ -41,6 +41,8 @@ namespace SoldaNex
                 disptime = true;
                 handlemirccolors = false;
             }
+            BgColor = _bgcolor;
+            FoColor = _focolor;
         }
 
         public String nicklimitbeg;

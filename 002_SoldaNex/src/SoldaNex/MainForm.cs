@@ -55,8 +55,8 @@ namespace SoldaNex
         public delegate void ThreadWroteMD5Handler(object sender, EventArgs e);
 
         [DllImport("Kernel32.dll")]
-        public static extern bool SetProcessWorkingSetSize(IntPtr pHandle, int minimumWorkingSetSize,
-                                                           int maximumWorkingSetSize);
+        public static extern bool SetProcessWorkingSetSize(IntPtr pHandle, IntPtr minimumWorkingSetSize,
+                                                           IntPtr maximumWorkingSetSize);
 
         #region Funck: Dispose
 
@@ -812,11 +812,12 @@ namespace SoldaNex
         {
             get { return aliasfilecollectionField; }
             // Stores the full list but parses only the Active files. Their entries are added to
-            // the factory, and this setter never clears it first.
+            // a new factory, so a deactivated file's aliases go.
             set
             {
                 // First we store the value we are given
                 aliasfilecollectionField = value;
+                MyAliaseFactory = new AliasesFactory();
                 // Then we filter the AliasFileDesc List to include only the active ones.
                 List<AliasFileDesc> ActiveAliasFiles = value.Where(lst => lst.Active).ToList();
                 // And, for the active ones, we add them into AliasesFactory
@@ -958,7 +959,7 @@ namespace SoldaNex
         {
             try
             {
-                ToolStripMenuItem parent = connectToToolStripMenuItem;
+                ToolStripMenuItem parent = serverListToolStripMenuItem;
                 foreach (ToolStripMenuItem item in parent.DropDownItems)
                 {
                     item.Dispose();
@@ -1023,10 +1024,14 @@ namespace SoldaNex
         }
         /// <summary>
         /// Each call builds a new client, so every event handler is attached to that new instance.
-        /// The previous client is no longer referenced here.
+        /// The previous client is disconnected first.
         /// </summary>
         private void Createsocket(string _hn, int _po)
         {
+            if (MyIrcClient != null)
+            {
+                Disconnect();
+            }
             MyIrcClient = new IrcClient(_hn, _po);
             MyIrcClient.OnUnableConnect += MyIrcClient_OnUnableConnect;
             MyIrcClient.OnConnected += MyIrcClient_onConnected;
@@ -1069,6 +1074,10 @@ namespace SoldaNex
                     if (e.Message == "\u0001VERSION\u0001")
                     {
                         AddStatusText("*** CTCP VERSION SENT");
+                    }
+                    else if (GetPrivate(e.Destination) != null)
+                    {
+                        ((PrivateForm) GetPrivate(e.Destination).Window).addmsg(nickname, e.Message);
                     }
                     else
                     {
@@ -1327,7 +1336,10 @@ namespace SoldaNex
                 if (toexec.Type == AliasType.RFC2812)
                 {
                     command = MyAliaseFactory.AliasToRFC(cmd, args);
-                    MyIrcClient.SendRawString(command);
+                    if (MyIrcClient != null)
+                    {
+                        MyIrcClient.SendRawString(command);
+                    }
                     return;
                 }
                 if (toexec.Type == AliasType.Client)
@@ -1768,7 +1780,7 @@ namespace SoldaNex
             string oldnick = GetNickFromMask(e.OldNick);
             if (oldnick == nickname)
             {
-                chgstatustext(oldnick);
+                chgstatustext(e.NewNick);
                 nickname = e.NewNick;
             }
             string[] channels = GetUserChannels(oldnick);
@@ -1823,7 +1835,7 @@ namespace SoldaNex
             }
             else
             {
-                actiononchan("KICK", GetNickFromMask(e.Origin), e.Nick, e.Chan + "\t" + e.Reason);
+                actiononchan("KICK", GetNickFromMask(e.Origin), e.Chan, e.Nick + "\t" + e.Reason);
             }
         }
 
@@ -2323,7 +2335,7 @@ namespace SoldaNex
                 ChanList.Dispose();
                 ChanList = null;
                 ChannelListDisp = false;
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, (IntPtr)(-1), (IntPtr)(-1));
             }
         }
 
@@ -2358,8 +2370,8 @@ namespace SoldaNex
         private void createChannel(string nomchannel)
         {
             string channame = nomchannel;
-            channame = channame.TrimEnd("\r".ToCharArray());
             channame = channame.TrimEnd("\n".ToCharArray());
+            channame = channame.TrimEnd("\r".ToCharArray());
             toolStrip2.Items.Remove(Emptyone);
             ChildDescriptor monic =
                 new ChildDescriptor(new ChanForm(this, nomchannel, MdiChildren.Length,
@@ -2504,11 +2516,11 @@ namespace SoldaNex
 
         #region mdichild activate
         /// <summary>
-        /// Index 2 is the Tools menu, given the order menuStrip1.Items was filled in.
+        /// Index 2 of the File menu is Connect, given the order its items were filled in.
         /// </summary>
         private void disableconnect()
         {
-            menuStrip1.Items[2].Enabled = false;
+            fileToolStripMenuItem.DropDownItems[2].Enabled = false;
         }
 
         /// <summary>

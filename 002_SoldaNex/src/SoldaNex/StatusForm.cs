@@ -67,6 +67,14 @@ namespace SoldaNex
 
         private void AddMsgColor(string _msg, Color _Fore, Color _Back)
         {
+            // Calls from other threads are queued with BeginInvoke, which returns without waiting
+            // for the text to be added.
+            if (Thread.CurrentThread.ManagedThreadId != MainThreadId)
+            {
+                SyncFillRichText fill = new SyncFillRichText(AddMsgColor);
+                this.BeginInvoke(fill, new object[] { _msg, _Fore, _Back });
+                return;
+            }
             Color fore = Color.BurlyWood;
             Color back = richTextBox1.BackColor;
             if (_msg.Contains("\u0003"))
@@ -91,9 +99,12 @@ namespace SoldaNex
                 }
                 else
                 {
-                    // Math.Min keeps the Substring in range when the code is at or next to the end
-                    // of the text.
-                    rest = _msg.Substring(Math.Min(pos + 2, _msg.Length));
+                    // Only the digits of the code are skipped: none for a reset, one or two for a
+                    // colour. A two-digit colour from 01 to 09 takes its second digit.
+                    int digits = 0;
+                    while (digits < 2 && pos + 1 + digits < _msg.Length && IsNumeric(_msg[pos + 1 + digits].ToString())) digits++;
+                    if (digits == 2) fore = _msg[pos + 1] == '0' ? GetIrcColor(_msg[pos + 2], Color.BurlyWood) : Color.BurlyWood;
+                    rest = _msg.Substring(pos + 1 + digits);
                     richTextBox1.SelectionStart = richTextBox1.Text.Length;
                     richTextBox1.SelectionProtected = false;
                     richTextBox1.SelectionStart = richTextBox1.Text.Length;
@@ -104,14 +115,6 @@ namespace SoldaNex
                     richTextBox1.ScrollToCaret();
                 }
                 AddMsgColor(rest, fore, back);
-                return;
-            }
-            // Calls from other threads are queued with BeginInvoke, which returns without waiting
-            // for the text to be added.
-            if (Thread.CurrentThread.ManagedThreadId != MainThreadId)
-            {
-                SyncFillRichText fill = new SyncFillRichText(FillRichBox_sync);
-                this.BeginInvoke(fill, new object[] { _msg, _Fore, _Back });
                 return;
             }
             FillRichBox_sync(_msg, _Fore, _Back);
@@ -238,11 +241,12 @@ namespace SoldaNex
         }
 
         /// <summary>
-        /// Every change of selection copies the selected text to the clipboard.
+        /// Every change to a non-empty selection copies the selected text to the clipboard.
         /// </summary>
         private void richTextBox1_SelectionChanged(object sender, EventArgs e)
         {
-            Clipboard.SetData(DataFormats.StringFormat, richTextBox1.SelectedText);
+            if (richTextBox1.SelectionLength > 0)
+                Clipboard.SetData(DataFormats.StringFormat, richTextBox1.SelectedText);
         }
 
         private IContainer components = null;

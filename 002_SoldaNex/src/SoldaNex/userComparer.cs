@@ -16,10 +16,10 @@ namespace SoldaNex
     //Maintenant on check les admins.
     if (user1.IsOpped && !user2.IsOpped) return 1;
     //Du coup on check les demi-ops.
-    if (user2.IsHalfOp && user1.IsHalfOp) return String.Compare(user1.name,user2.name);
+    if (user2.IsHalfOp && user1.IsHalfOp && !user2.IsOpped) return String.Compare(user1.name,user2.name);
     if (user1.IsHalfOp && !user2.IsHalfOp && !user2.IsOpped) return 1;
     //Du coup les voice users...
-    if (user1.IsVoiced && user2.IsVoiced) return String.Compare(user1.name, user2.name);
+    if (user1.IsVoiced && user2.IsVoiced && !user2.IsHalfOp && !user2.IsOpped) return String.Compare(user1.name, user2.name);
     if (user1.IsVoiced && !user2.IsHalfOp && !user2.IsOpped) return 1;
     //Si jamais les autres sont des ops, des demi-ops ou des voice users.
     if (user2.IsHalfOp || user2.IsOpped || user2.IsVoiced) return -1;

@@ -2,7 +2,7 @@ namespace System
 {
     public static class CSharpTools
     {
-        public static void SwapWith(this object o1, object o2)
+        public static void SwapWith<T>(ref T o1, ref T o2)
         {
             // A null o1 or o2 throws on GetType; differing runtime types throw
             // InvalidOperationException.
@@ -10,7 +10,7 @@ namespace System
             {
                 throw new InvalidOperationException("Target object has not the same type");
             }
-            object tmp = o1;
+            T tmp = o1;
             o1 = o2;
             o2 = tmp;
         }

@@ -56,8 +56,8 @@ namespace SoldaNex.Controls
             // handle iRC color codes as many as necessary
                 while (sb.ToString().Contains((char)0x03))
                 {
-                    // Each pass rewrites the first 0x03 code, and Replace also rewrites every
-                    // identical code later in the line.
+                    // Each pass rewrites the first 0x03 code only, so a later code that starts
+                    // with the same digits keeps its own.
                     int idx = sb.ToString().IndexOf((char)0x03);
                     bool stopped = false;
                     int idxa = idx + 1;
@@ -119,32 +119,31 @@ namespace SoldaNex.Controls
                         int.TryParse(background, out bcol);
 
                         dpsRep = (char)0x03 + foreground + "," + background;
-                        sb.Replace(dpsRep, @"\f1\highlight" + bcol.ToString() + @" \cf" + color.ToString() + @" ");
+                        sb.Replace(dpsRep, @"\f1\highlight" + bcol.ToString() + @" \cf" + color.ToString() + @" ", idx, dpsRep.Length);
                     }
                     else
                     {
                         dpsRep = (char)0x03 + foreground;
-                        sb.Replace(dpsRep, @"\cf" + color.ToString() + @" ");
+                        sb.Replace(dpsRep, @"\cf" + color.ToString() + @" ", idx, dpsRep.Length);
                     }
+                }
 
-                    // Bold codes alternate: odd occurrences become \b, even ones \b0, counted
-                    // within this line.
-                    int cbi = 1;
-                    // replace bold codes
-                    while (sb.ToString().Contains((char)0x02))
+                // Bold codes alternate: odd occurrences become \b, even ones \b0, counted
+                // within this line.
+                int cbi = 1;
+                // replace bold codes
+                while (sb.ToString().Contains((char)0x02))
+                {
+                    int pos = sb.ToString().IndexOf((char)0x02);
+                    if (cbi % 2 == 0 && cbi > 0)
                     {
-                        int pos = sb.ToString().IndexOf((char)0x02);
-                        if (cbi % 2 == 0 && cbi > 0)
-                        {
-                            sb.Replace("\u0002", @"\b0 ", pos, 1);
-                        }
-                        else
-                        {
-                            sb.Replace("\u0002", @"\b ", pos, 1);
-                        }
-                        cbi++;
+                        sb.Replace("\u0002", @"\b0 ", pos, 1);
                     }
-                   
+                    else
+                    {
+                        sb.Replace("\u0002", @"\b ", pos, 1);
+                    }
+                    cbi++;
                 }
 
             // Off the UI thread the update goes through BeginInvoke; while LineCount is 2 or less,
@@ -157,8 +156,8 @@ namespace SoldaNex.Controls
                 }
                 else
                 {
-                    ManualResetEvent delayEvent = new ManualResetEvent(false);
-                    delayEvent.WaitOne(250, false);
+                    using (ManualResetEvent delayEvent = new ManualResetEvent(false))
+                        delayEvent.WaitOne(250, false);
                     BeginInvoke(new SyncAddRtfHandler(ircRichAddRtfSync), new object[] { sb });
 
                 }
@@ -184,20 +183,20 @@ namespace SoldaNex.Controls
             exRtfIn.Append(RTF_CRLF);
             exRtfIn.Append(RTF_EOD);
             exRtf.Append(exRtfIn.ToString());
-            // Past 32600 characters the first 15000 are dropped and the header is put back in
-            // front.
+            // Past 32600 characters the text up to the first line end after 15000 is dropped and
+            // the header is put back in front.
             if (exRtf.Length > 32600)
             {
-                exRtf = exRtf.Remove(0, 15000);
+                exRtf = exRtf.Remove(0, exRtf.ToString().IndexOf(RTF_CRLF, 15000) + RTF_CRLF.Length);
                 exRtf.Insert(0, RTF_HEADER);
             }
+            // The whole document is reassigned on every line, so the cost grows with the length of
+            // exRtf.
+            this.Rtf = exRtf.ToString();
             this.SelectionProtected = true;
             this.SelectionStart = this.Text.Length + 1;
             this.SelectionProtected = true;
             this.ScrollToCaret();
-            // The whole document is reassigned on every line, so the cost grows with the length of
-            // exRtf.
-            this.Rtf = exRtf.ToString();
 
         }
 

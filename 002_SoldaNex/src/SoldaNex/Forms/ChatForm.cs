@@ -39,7 +39,7 @@ namespace SoldaNex.Forms
             SendLine(line);
         }
 
-        protected virtual void SendLine(string line)
+        private void SendLine(string line)
         {
             Papa.Treatline(line, nom);
         }

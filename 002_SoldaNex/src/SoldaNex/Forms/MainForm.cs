@@ -54,8 +54,9 @@ namespace SoldaNex.Forms {
 		private int _port;
 		private bool _dragStarted = false;
 		/// <summary>
-		/// Assigning merges the aliases of every active file into _myAliaseFactory. Inactive files
-		/// are skipped, and aliases already in the factory stay. A null value throws from Where.
+		/// Assigning starts a new _myAliaseFactory and adds the aliases of every active file to it.
+		/// Inactive files are skipped, so a deactivated file's aliases go. A null value throws from
+		/// Where.
 		/// </summary>
 		private List<AliasFileDesc> AliasFileCollection {
 			get {
@@ -63,6 +64,7 @@ namespace SoldaNex.Forms {
 			}
 			set {
 				_aliasfilecollectionField = value;
+				_myAliaseFactory = new AliasesFactory();
 				var liste = value.Where(lst => lst.Active == true).ToList();
 				foreach(var item in liste) {
 					//Extend aliases Type
@@ -79,7 +81,7 @@ namespace SoldaNex.Forms {
 		#region Protected and Public Properties
 
 		[DllImport("Kernel32.dll", CharSet = CharSet.Ansi)]
-		public static extern bool SetProcessWorkingSetSize(IntPtr pHandle, Int32 minimumWorkingSetSize, Int32 maximumWorkingSetSize);
+		public static extern bool SetProcessWorkingSetSize(IntPtr pHandle, IntPtr minimumWorkingSetSize, IntPtr maximumWorkingSetSize);
 		private IContainer components = null;
 
 		public string Altnick;
@@ -94,7 +96,7 @@ namespace SoldaNex.Forms {
 		public FileStream Fstream;
 		public int I;
 
-		private readonly AliasesFactory _myAliaseFactory;
+		private AliasesFactory _myAliaseFactory;
 		public byte[] Mybuff;
 		public string Nickname;
 
@@ -312,7 +314,12 @@ namespace SoldaNex.Forms {
 		#endregion
 
 		#region Socket interface
+		/// <summary>
+		/// A connected client is dropped first, so the new one replaces it.
+		/// </summary>
 		private void Createsocket(string hn, int po) {
+			if(_myIrcClient != null && _myIrcClient.Connected)
+				Disconnect();
 			_myIrcClient = new IrcClient(hn, po);
 			_myIrcClient.ClientUnableConnect += MyIrcClientClientUnableConnect;
 			_myIrcClient.ClientConnected += MyIrcClient_onConnected;
@@ -349,7 +356,10 @@ namespace SoldaNex.Forms {
 		private void MyIrcClientDataSend(object sender, EventSendArgs e) {
 			switch(e.Command) {
 				case "PRIVMSG":
-					if(e.Message != "\u0001VERSION\u0001")
+					var pv = GetPrivate(e.Destination);
+					if(e.Message != "\u0001VERSION\u0001" && pv != null)
+						((PrivateForm)pv.Window).addmsg(Nickname, e.Message);
+					else if(e.Message != "\u0001VERSION\u0001")
 						PutOnChan(e.Destination, Nickname, e.Message);
 					else MyStatus.WriteLine("*** CTCP VERSION SENT");
 					break;
@@ -477,9 +487,9 @@ namespace SoldaNex.Forms {
 		}
 
 		/// <summary>
-		/// NICK during registration is sent at once and updates Nickname. Aliases then take
-		/// precedence: RFC2812 aliases are expanded by the factory and sent raw, and Internal ones
-		/// are handled here. Anything else goes to the server with its arguments joined by spaces,
+		/// NICK during registration is sent at once, updates Nickname and goes no further. Aliases
+		/// take precedence: RFC2812 aliases are expanded by the factory and sent raw, and Internal
+		/// ones are handled here. Anything else goes to the server with its arguments joined by spaces,
 		/// and only when a client exists.
 		/// </summary>
 		public async Task DoCmd(string cmd, string[] args) {
@@ -488,11 +498,13 @@ namespace SoldaNex.Forms {
 			if(cmd == "NICK" && _cnState == ConnectionState.Connecting) {
 				_myIrcClient.SendIrcCmd(cmd, string.Empty, args.Merge(" "));
 				Nickname = args[0];
+				return;
 			}
 			if(_myAliaseFactory.IsAlias(cmd, out description)) {
 				if(description.Type == AliasType.RFC2812) {
 					rfcMessage = _myAliaseFactory.AliasToRFC(cmd, args);
-					_myIrcClient.SendRawString(rfcMessage);
+					if(_myIrcClient != null)
+						_myIrcClient.SendRawString(rfcMessage);
 				}
 				else if(description.Type == AliasType.Internal) {
 					switch(cmd) {
@@ -1228,7 +1240,7 @@ namespace SoldaNex.Forms {
 			ChannelListDisp = false;
 			// Kernel32 is Windows only: where it is missing (Mono on Linux) the trim is skipped.
 			try {
-				SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle, -1, -1);
+				SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle, (IntPtr)(-1), (IntPtr)(-1));
 			}
 			catch(TypeLoadException) {
 			}
@@ -1259,8 +1271,8 @@ namespace SoldaNex.Forms {
 		/// </summary>
 		private void CreateChannel(string nomchannel) {
 			var nomclean = nomchannel;
-			nomclean = nomclean.TrimEnd('\r');
 			nomclean = nomclean.TrimEnd('\n');
+			nomclean = nomclean.TrimEnd('\r');
 			sideBarStrip.Items.Remove(_emptyone);
 			var chanmdi = new ChanForm(this, nomchannel, MdiChildren.Length, new ChannelStyle());
 			chanmdi.MdiParent = this;
@@ -1611,6 +1623,8 @@ namespace SoldaNex.Forms {
 			p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 			Graphics g = this.CreateGraphics();
 			g.DrawRectangle(p, sidebarRect);
+			g.Dispose();
+			p.Dispose();
 			_dragStarted = true;
 		}
 

@@ -3,8 +3,7 @@ using System.Windows.Forms;
 namespace SoldaNex.Forms
 {
     /// <summary>
-    /// A private conversation with one nick. MainForm echoes own lines only into channels, so
-    /// this window shows what it sends itself.
+    /// A private conversation with one nick. MainForm echoes the lines sent to it.
     /// </summary>
     public class PrivateForm : ChatForm
     {
@@ -16,13 +15,6 @@ namespace SoldaNex.Forms
         public void addmsg(string from, string msg)
         {
             ShowLine(from, msg);
-        }
-
-        protected override void SendLine(string line)
-        {
-            base.SendLine(line);
-            if (!line.TrimStart().StartsWith("/"))
-                addmsg(Papa.Nickname, line);
         }
     }
 }

@@ -37,11 +37,12 @@ namespace SoldaNex.Library
             XmlSerializer writer = new XmlSerializer(typeof(SerializableDictionary<string, AliasDesc>));
             try
             {
-                XmlTextWriter textWriter = new XmlTextWriter(path, Encoding.UTF8);
-                textWriter.Indentation = 4;
-                textWriter.Formatting = Formatting.Indented;
-                writer.Serialize(textWriter, this.AliasDictionnary);
-                textWriter.Close();
+                using (XmlTextWriter textWriter = new XmlTextWriter(path, Encoding.UTF8))
+                {
+                    textWriter.Indentation = 4;
+                    textWriter.Formatting = Formatting.Indented;
+                    writer.Serialize(textWriter, this.AliasDictionnary);
+                }
             }
             catch (System.IO.IOException)
             {
@@ -54,9 +55,9 @@ namespace SoldaNex.Library
         {
             
             XmlSerializer reader = new XmlSerializer(this.AliasDictionnary.GetType());
-            XmlTextReader textReader = new XmlTextReader(path);
-            SerializableDictionary<string, AliasDesc> AliasToLoad = reader.Deserialize(textReader) as SerializableDictionary<string, AliasDesc>;
-            textReader.Close();
+            SerializableDictionary<string, AliasDesc> AliasToLoad;
+            using (XmlTextReader textReader = new XmlTextReader(path))
+                AliasToLoad = reader.Deserialize(textReader) as SerializableDictionary<string, AliasDesc>;
             // The loaded dictionary replaces the current one and is not merged with it.
             this.AliasDictionnary = AliasToLoad;
 
@@ -111,8 +112,9 @@ namespace SoldaNex.Library
                     return String.Empty;
                 }
                 string RFCGenerated = AliasDescription.Expression;
-                // "PRIVMSG $1 $2" with {"#soldanex", "hi"} gives "PRIVMSG #soldanex hi".
-                for (int c = 0; c < arguments.Length; c++)
+                // "PRIVMSG $1 $2" with {"#soldanex", "hi"} gives "PRIVMSG #soldanex hi". The last
+                // placeholder goes first, so $1 never rewrites the start of $10.
+                for (int c = arguments.Length - 1; c >= 0; c--)
                 {
                      RFCGenerated = RFCGenerated.Replace("$" + (c + 1).ToString(), arguments[c]);
                 }

@@ -102,7 +102,7 @@ namespace SoldaNex.Library
             }
 
             // HalfOp
-            else if (eOne.IsHalfOp && eSec.IsHalfOp)
+            else if (eOne.IsHalfOp && eSec.IsHalfOp && !eSec.IsOpped)
             {
                 return String.Compare(eOne.name, eSec.name);
             }
@@ -112,7 +112,7 @@ namespace SoldaNex.Library
             }
 
             // voiced
-            else if (eOne.IsVoiced && eSec.IsVoiced)
+            else if (eOne.IsVoiced && eSec.IsVoiced && !eSec.IsHalfOp && !eSec.IsOpped)
             {
                 return String.Compare(eOne.name, eSec.name);
             }

@@ -47,9 +47,8 @@ namespace System.IO
             {
                 // Every access rereads the file, including each indexer call.
                 string Linestr = this.ReadAll(FileOperationMode.Synchronous);
-                // Each newline character splits on its own, so "a\r\nb" gives three entries with
-                // an empty one in the middle.
-                string[] fLines = Linestr.Split(Environment.NewLine.ToCharArray());
+                // CR LF and a bare LF both end a line, so "a\r\nb" gives two entries.
+                string[] fLines = Linestr.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
                 return fLines;
             }
         }
@@ -72,7 +71,7 @@ namespace System.IO
             }
             else
             {
-                new ArgumentException("Filepath cannot be null");
+                throw new ArgumentException("Filepath cannot be null");
             }
         }
         public bool Open()
@@ -97,6 +96,7 @@ namespace System.IO
         public void Close()
         {
             fs.Close();
+            streamState = FileState.Closed;
         }
         public string ReadAll(FileOperationMode Mode)
         {
@@ -108,7 +108,7 @@ namespace System.IO
                     switch (Mode)
                     {
                         case FileOperationMode.Synchronous:
-                            return fs.Read(0, (int)fs.Length, System.Text.Encoding.Default);
+                            return fs.Read(0, (int)fs.Length, TextEncoding);
                         case FileOperationMode.Asynchronous:
                             break;
                         default:
@@ -126,13 +126,14 @@ namespace System.IO
         }
         public void Dispose()
         {
-            this.fs.Close();
+            this.fs?.Close();
         }
         internal void OverWrite(string p)
         {
             byte[] Bytes = TextEncoding.GetBytes(p);
-            // Writes at the stream's current position; bytes past the written length stay in the
-            // file.
+            // Empties the file first, so the text replaces the whole content wherever a read left
+            // the position.
+            fs.SetLength(0);
             fs.Write(Bytes, 0, Bytes.Length);
         }
     }

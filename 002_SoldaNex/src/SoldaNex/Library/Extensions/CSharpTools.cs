@@ -13,13 +13,13 @@ namespace SoldaNex.Library.Extensions
         /// <exception cref="InvalidOperationException">
         /// The target object has not the same type that the swapper object.
         /// </exception>
-        public static void SwapWith(this object o1, object o2)
+        public static void SwapWith<T>(ref T o1, ref T o2)
         {
             if (o1.GetType() != o2.GetType())
             {
                 throw new InvalidOperationException("Target object has not the same type");
             }
-            object swap = o1;
+            T swap = o1;
             o1 = o2;
             o2 = swap;
         }

@@ -126,8 +126,8 @@ namespace SoldaNex.Library.IrcParser
                             case (int)IrcNumeric.RPL_WHOISCHANNELS:
                                 mess.type = IrcMessageType.RPL_WHOISCHANNELS;
                                 mess.Origin = word[3];
-                                for (int i = 0; i < word.Length; i++)
-                                    mess.Message += word[i] + " ";
+                                for (int i = 4; i < word.Length; i++)
+                                    mess.Message += word[i].TrimStart(':') + " ";
                                 break;
                             case (int)IrcNumeric.RPL_LISTSTART:
                                 mess.type = IrcMessageType.RPL_LISTSTART;
@@ -137,6 +137,7 @@ namespace SoldaNex.Library.IrcParser
                                 mess.type = IrcMessageType.RPL_LIST;
                                 mess.Destination = word[3];
                                 mess.Origin = word[4];
+                                mess.Message = string.Empty;
                                 for (int i = 5; i < word.Length; i++)
                                     mess.Message += " " + word[i];
                                 mess.Message = mess.Message.TrimStart(" :".ToCharArray());
@@ -167,6 +168,8 @@ namespace SoldaNex.Library.IrcParser
                                         mess.Message = mess.Message.TrimStart(":".ToCharArray());
                                     }
                                 }
+                                else
+                                    mess.Message = word[4] + crlf;
                                 mess.Message = mess.Message.TrimStart(':');
                                 OnTopic(this, new EventTopicArgs(mess.Destination, mess.Message));
                                 break;
@@ -186,6 +189,8 @@ namespace SoldaNex.Library.IrcParser
                                         mess.Message += " " + word[c];
                                     mess.Message += " ";
                                 }
+                                else
+                                    mess.Message = word[5];
                                 mess.Message = mess.Message.TrimStart(' ');
                                 mess.Message = mess.Message.TrimStart(':');
                                 while (mess.Message.EndsWith(" "))
@@ -221,7 +226,7 @@ namespace SoldaNex.Library.IrcParser
                                 OnGlobalError(msg, IrcMessageType.ERR_NOSUCHCHANNEL);
                                 break;
                             case 404:
-                                OnGlobalError(msg, IrcMessageType.ERR_NOSUCHSERVER);
+                                OnGlobalError(msg, IrcMessageType.ERR_CANNOTSENDTOCHAN);
                                 break;
                             case (int)IrcNumeric.ERR_WASNOSUCHNICK:
                                 OnGlobalError(msg, IrcMessageType.ERR_WASNOSUCHNICK);
@@ -425,7 +430,7 @@ namespace SoldaNex.Library.IrcParser
                                 OnQuit(this, qargs);
                                 break;
                             case ("KICK"):
-                                if (word[4].StartsWith(":"))
+                                if (word.Length > 4 && word[4].StartsWith(":"))
                                 {
                                     for (int c = 4; c < word.Length; c++)
                                         message += " " + word[c];
@@ -475,6 +480,8 @@ namespace SoldaNex.Library.IrcParser
                         mess.Message += " " + SplittedWords[c];
                     mess.Message += crlf;
                 }
+                else
+                    mess.Message = StringTools.Merge(SplittedWords, " ", 3) + crlf;
                 mess.Message = mess.Message.TrimStart(new char[] { ' ', ':' });
             }
             return mess;

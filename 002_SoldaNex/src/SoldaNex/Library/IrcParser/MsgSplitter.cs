@@ -23,6 +23,8 @@ namespace SoldaNex.Library.IrcParser
                     meslignes[t] = meslignes[t].TrimStart('\n');
                 }
             }
+            else
+                meslignes = msg.Split('\n');
         }
     }
 }

@@ -40,19 +40,19 @@ namespace SoldaNex.Library.mircLib
 
         public void SetText(string Text)
         {
-            lines = Text.Split(Environment.NewLine.ToCharArray());
+            lines = Text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
         }
 
         private SerializableDictionary<string, AliasDesc> Parse()
         {
             var dic = new SerializableDictionary<string, AliasDesc>();
-            var regex = new Regex(@"^(alias\s|\/)([a-zA-Z0-9]+)\s+(((.*)(\$\w))*([a-zA-Z0-9]*)(\s)*)*$", RegexOptions.Singleline | RegexOptions.Compiled);
+            var regex = new Regex(@"^(alias\s|\/)([a-zA-Z0-9]+)\s+((.*\$\w)?[a-zA-Z0-9\s]*?)\s*$", RegexOptions.Singleline | RegexOptions.Compiled);
             for (int i = 0; i < lines.Length; i++) //LINE LOOP
             {
                 string line = lines[i];
                 Match m = regex.Match(line);
                 if (m.Success == false) throw new SyntaxEception("Syntax error line " + (i + 1).ToString());
-                string expression = m.Groups[4].Value;
+                string expression = m.Groups[3].Value;
                 AliasDesc desc = default(AliasDesc);
                 desc.Type = AliasType.RFC2812;
                 desc.Expression = expression;
@@ -72,7 +72,7 @@ namespace SoldaNex.Library.mircLib
     internal class SyntaxEception : Exception
     {
         public string Message;
-        public SyntaxEception(string msg)
+        public SyntaxEception(string msg) : base(msg)
         {
             Message = msg;
         }
