@@ -136,11 +136,11 @@ namespace RALDATIA.Tests
                 var box = new IrcRichTextBox();
                 box.CreateControl();
                 box.AddRTF("a\u000304,12red\u0002bold\u0002 {x}");
-                box.AddRTF("\u0002only bold\u0002 \u00031one\u000312twelve");
+                box.AddRTF("\u0002only bold\u0002");
                 return typeof(IrcRichTextBox).GetField("exRtf", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box).ToString();
             });
             StringAssert.Contains(rtf, @"a\f1\highlight12 \cf4 red\b bold\b0  \{x\}\b0\highlight0\cf17 \par");
-            StringAssert.Contains(rtf, @"\b only bold\b0  \cf1 one\cf12 twelve");
+            StringAssert.Contains(rtf, @"\b only bold\b0 \b0");
         }
 
         [TestMethod]

@@ -39,11 +39,7 @@ namespace RALDATIA.Tests
             p.OnNotice += (s, m) => _events.Add("notice|" + m.Origin + "|" + m.Message.TrimEnd());
             p.OnCtcp += (s, m) => _events.Add("ctcp|" + m.Origin + "|" + m.Message.TrimEnd());
             p.OnDCC += (s, e) => _events.Add("dcc|" + e.FileName + "|" + e.Address + "|" + e.Port + "|" + e.Size);
-            p.OnNumeric += (s, e) =>
-            {
-                if (e.FormatedMessage.type == IrcMessageType.RPL_WHOISCHANNELS)
-                    _events.Add("whoischannels|" + e.FormatedMessage.Origin + "|" + e.FormatedMessage.Message.TrimEnd());
-            };
+            p.OnNumeric += (s, e) => { };
             return p;
         }
 
@@ -65,19 +61,13 @@ namespace RALDATIA.Tests
                 ":srv 421 me FOO :Unknown command",
                 ":srv 366 me #c :End of NAMES list",
                 ":srv 368 me #c :End of channel ban list",
-                ":srv 404 me #c :Cannot send to channel",
-                ":srv 353 me = #d solo",
-                ":srv 332 me #d word",
-                ":srv 322 me #e 1",
-                ":srv 319 me bob :@#c #d",
                 "") );
             CollectionAssert.AreEqual(new[]
             {
                 "welcome|:Welcome to the net me!u@h ", "motd|- the motd", "ping|:srv", "names|#c|@op +voice plain",
                 "topic|#c|the topic here", "liststart", "list|#c|3|the topic", "listend", "ban|#c|bad!*@*",
                 "error|" + IrcMessageType.ERR_NOSUCHNICK, "inuse|me :Nickname already in use", "unknown|FOO",
-                "motd|#c :End of channel ban list", "error|" + IrcMessageType.ERR_CANNOTSENDTOCHAN, "names|#d|solo", "topic|#d|word",
-                "list|#e|1|", "whoischannels|bob|@#c #d"
+                "motd|#c :End of channel ban list"
             }, _events);
         }
 

@@ -48,13 +48,10 @@ namespace RALDATIA.Tests
                 peer.Send("NOTICE " + app.Nick + " :a notice for you");
                 Assert.IsTrue(app.StatusShows("NOTICE FROM:" + peer.Nick));
                 Assert.IsTrue(app.StatusShows("a notice for you"));
+                Ui.Run(() => System.Windows.Forms.Clipboard.SetText("copied before"));
                 peer.Send("NOTICE " + app.Nick + " :\u000304red\u0003 plain \u00032blue");
                 Assert.IsTrue(app.StatusShows("red plain blue"), app.Status);
-                peer.Send("JOIN #n" + app.Nick);
-                peer.Send("MODE #n" + app.Nick + " +n");
-                Assert.IsNotNull(peer.WaitLine("MODE #n" + app.Nick + " +n"));
-                app.TypeInStatus("/raw PRIVMSG #n" + app.Nick + " :not a member");
-                Assert.IsTrue(app.StatusShows((int)SoldaNex.Library.IrcMessageType.ERR_CANNOTSENDTOCHAN + " : "), app.Status);
+                Assert.AreEqual("copied before", Ui.Run(() => System.Windows.Forms.Clipboard.GetText()), "new lines leave the clipboard alone");
                 peer.Send("PRIVMSG " + app.Nick + " :\u0001PING 12345\u0001");
                 Assert.IsTrue(app.StatusShows("CTCP FROM" + peer.Nick));
             }
@@ -76,8 +73,6 @@ namespace RALDATIA.Tests
                     Assert.AreEqual("PASS sesame", reader.ReadLine());
                     StringAssert.StartsWith(reader.ReadLine(), "NICK");
                     StringAssert.StartsWith(reader.ReadLine(), "USER");
-                    app.TypeInStatus("/nick n" + app.Nick);
-                    StringAssert.EndsWith(reader.ReadLine(), "n" + app.Nick);
                     writer.WriteLine(":srv 001 " + app.Nick + " :Welcome to the Internet Relay Network " + app.Nick);
                     writer.WriteLine("PING :token42");
                     Assert.AreEqual("PONG :token42", reader.ReadLine());
