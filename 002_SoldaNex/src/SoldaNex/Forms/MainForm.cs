@@ -488,9 +488,9 @@ namespace SoldaNex.Forms {
 
 		/// <summary>
 		/// NICK during registration is sent at once, updates Nickname and goes no further. Aliases
-		/// take precedence: RFC2812 aliases are expanded by the factory and sent raw, and Internal
-		/// ones are handled here. Anything else goes to the server with its arguments joined by spaces,
-		/// and only when a client exists.
+		/// take precedence: RFC2812 aliases are expanded by the factory and sent raw when a client
+		/// exists, and Internal ones are handled here. Anything else goes to the server with its
+		/// arguments joined by spaces, and only when a client exists.
 		/// </summary>
 		public async Task DoCmd(string cmd, string[] args) {
 			string rfcMessage = string.Empty;
