@@ -1075,13 +1075,17 @@ namespace SoldaNex
                     {
                         AddStatusText("*** CTCP VERSION SENT");
                     }
-                    else if (GetPrivate(e.Destination) != null)
-                    {
-                        ((PrivateForm) GetPrivate(e.Destination).Window).addmsg(nickname, e.Message);
-                    }
                     else
                     {
-                        PutOnChan(e.Destination, nickname, e.Message);
+                        ChildDescriptor pv = GetPrivate(e.Destination);
+                        if (pv != null)
+                        {
+                            ((PrivateForm) pv.Window).addmsg(nickname, e.Message);
+                        }
+                        else
+                        {
+                            PutOnChan(e.Destination, nickname, e.Message);
+                        }
                     }
                     break;
                 default:

@@ -356,11 +356,12 @@ namespace SoldaNex.Forms {
 		private void MyIrcClientDataSend(object sender, EventSendArgs e) {
 			switch(e.Command) {
 				case "PRIVMSG":
-					var pv = GetPrivate(e.Destination);
-					if(e.Message != "\u0001VERSION\u0001" && pv != null)
-						((PrivateForm)pv.Window).addmsg(Nickname, e.Message);
-					else if(e.Message != "\u0001VERSION\u0001")
-						PutOnChan(e.Destination, Nickname, e.Message);
+					if(e.Message != "\u0001VERSION\u0001") {
+						var pv = GetPrivate(e.Destination);
+						if(pv != null)
+							((PrivateForm)pv.Window).addmsg(Nickname, e.Message);
+						else PutOnChan(e.Destination, Nickname, e.Message);
+					}
 					else MyStatus.WriteLine("*** CTCP VERSION SENT");
 					break;
 			}
