@@ -30,7 +30,7 @@ namespace System
 	for(int i = 0; i < TabString.Length; i++)
 	{
     //On insere la chaine spécifé par l'utilisateur.
-	chaine.Append(TabString[i] + separator.ToString());
+	chaine.Append(TabString[i] + separator);
 	}
 	return chaine.ToString();
 	}

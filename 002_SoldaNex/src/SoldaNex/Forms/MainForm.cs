@@ -129,8 +129,6 @@ namespace SoldaNex.Forms {
 			sideBarStrip.Renderer = _sbr;
 			toolStrip1.Renderer = _sbr;
 
-			var ren = new MenuRenderer();
-
 			I = -1;
 			Writable = true;
 			CurrMd5 = null;
@@ -954,7 +952,7 @@ namespace SoldaNex.Forms {
 			BeginInvoke((MethodInvoker)(() => {
 				toolStripProgressBar1.Visible = true;
 				dccToolTip.SetToolTip(statusStrip1, "Accept ?");
-				dccToolTip.Show("Accept ?", this, new Point(Convert.ToInt32(Size.Width / 2), Convert.ToInt32(Size.Height / 2)), 60000);
+				dccToolTip.Show("Accept ?", this, new Point(Size.Width / 2, Size.Height / 2), 60000);
 			}));
 		}
 
@@ -971,8 +969,6 @@ namespace SoldaNex.Forms {
 
 		private void Dcc_OnFinished(object sender, EventArgs e) {
 			Invoke((MethodInvoker)(() => {
-				var lbl = new Label();
-				lbl.Text = "finished!";
 				statusStrip1.Items.Add("finished");
 				toolStripProgressBar1.Visible = false;
 			}));
@@ -1235,7 +1231,6 @@ namespace SoldaNex.Forms {
 			sideBarStrip.Items.Remove(chform.Button);
 			_childArray.Remove(chform);
 			_chanListWr = new WeakReference(_chanList);
-			_chanListWr.Target = _chanList;
 			_chanList.Dispose();
 			_chanList = null;
 			ChannelListDisp = false;

@@ -47,7 +47,6 @@ namespace SoldaNex.Library.IrcParser
         /// <returns>une structure de donnée qui conserve type et données</returns>
         private IrcFormatedMessage Raw2Clear(string msg)
         {
-            IrcFormatedMessage result;
             try
             {
                 IrcFormatedMessage mess = new IrcFormatedMessage();
@@ -457,13 +456,12 @@ namespace SoldaNex.Library.IrcParser
                         }
                     }
                 }
-                result = mess;
+                return mess;
             }
             catch (NullReferenceException)
             {
-                result = default(IrcFormatedMessage);
+                return default(IrcFormatedMessage);
             }
-            return result;
         }
 
         private IrcFormatedMessage ParseMotd(string[] SplittedWords)
