@@ -80,9 +80,7 @@ namespace SoldaNex.Library
                 XmlSerializer xmlOptions = new XmlSerializer(typeof(SoldaNex.Library.XmlModels.CONFIG));
                 // Creates or truncates the file before serializing.
                 XmlTextWriter writer = new XmlTextWriter(this.OptionFilePath, Encoding.UTF8);
-                SoldaNex.Library.XmlModels.CONFIG UpdatedIni = (SoldaNex.Library.XmlModels.CONFIG)value;
-
-                xmlOptions.Serialize(writer, UpdatedIni);
+                xmlOptions.Serialize(writer, value);
                 writer.Close();
             }
         }
