@@ -61,6 +61,12 @@ namespace RALDATIA.Tests
                 Assert.AreEqual(Color.Red, Ui.Run(() => SideButton(app, channel).ForeColor));
                 Ui.Run(() => window.Activate());
                 Assert.IsTrue(Ui.WaitFor(() => SideButton(app, channel).ForeColor == Color.Black));
+
+                peer.Send("PRIVMSG " + channel + " :\u00032navy two\u0003 plain");
+                Assert.IsTrue(App.Shows(window, "navy two plain"));
+                Ui.Run(() => Ui.Type(Ui.Find<TextBox>(window, "InputBox"), "after navy"));
+                Assert.IsNotNull(peer.WaitLine("PRIVMSG " + channel + " :after navy"));
+                Assert.IsTrue(App.Shows(window, "after navy"));
             }
         }
 

@@ -22,7 +22,7 @@ namespace SoldaNex.Controls
         public bool DispTime;
         public IrcRichTextBox()
         {
-            exRtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss\fcharset0 Microsoft Arial;}}{\colortbl ;\red0\green0\blue0;\red22\green26\blue1101;\red50\green115\blue32;\red230\green0\blue0;\red74\green39\blue11;\red99\green21\blue121;\red241\green114\blue27;\red255\green255\blue0;\red70\green237\blue11;\red8\green108\blue97;\red91\green247\blue253;\red13\green23\blue120;\red255\green0\blue210;\red96\green96\blue96;\red200\green200\blue200;\red255\green255\blue255;\red206\green175\blue101;}\viewkind4\uc1\pard\cf17\lang1036\f0\fs18\par\par" + "\r\n}");
+            exRtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss\fcharset0 Microsoft Arial;}}{\colortbl ;\red0\green0\blue0;\red22\green26\blue110;\red50\green115\blue32;\red230\green0\blue0;\red74\green39\blue11;\red99\green21\blue121;\red241\green114\blue27;\red255\green255\blue0;\red70\green237\blue11;\red8\green108\blue97;\red91\green247\blue253;\red13\green23\blue120;\red255\green0\blue210;\red96\green96\blue96;\red200\green200\blue200;\red255\green255\blue255;\red206\green175\blue101;}\viewkind4\uc1\pard\cf17\lang1036\f0\fs18\par\par" + "\r\n}");
             MainThreadId = Thread.CurrentThread.ManagedThreadId;
         }
         
@@ -33,7 +33,7 @@ namespace SoldaNex.Controls
         private int LineCount;
         private int MainThreadId;
         delegate void SyncAddRtfHandler(StringBuilder exRtf);
-        const string RTF_HEADER = @"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss\fcharset0 Microsoft Arial;}}{\colortbl ;\red0\green0\blue0;\red22\green26\blue1101;\red50\green115\blue32;\red230\green0\blue0;\red74\green39\blue11;\red99\green21\blue121;\red241\green114\blue27;\red255\green255\blue0;\red70\green237\blue11;\red8\green108\blue97;\red91\green247\blue253;\red13\green23\blue120;\red255\green0\blue210;\red96\green96\blue96;\red200\green200\blue200;\red255\green255\blue255;\red206\green175\blue101;}\viewkind4\uc1\pard\cf17\lang1036\f0\fs18\par";
+        const string RTF_HEADER = @"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss\fcharset0 Microsoft Arial;}}{\colortbl ;\red0\green0\blue0;\red22\green26\blue110;\red50\green115\blue32;\red230\green0\blue0;\red74\green39\blue11;\red99\green21\blue121;\red241\green114\blue27;\red255\green255\blue0;\red70\green237\blue11;\red8\green108\blue97;\red91\green247\blue253;\red13\green23\blue120;\red255\green0\blue210;\red96\green96\blue96;\red200\green200\blue200;\red255\green255\blue255;\red206\green175\blue101;}\viewkind4\uc1\pard\cf17\lang1036\f0\fs18\par";
         const string RTF_EOD = "}";
         const string RTF_CRLF = @"\par" + "\r\n";
         StringBuilder exRtf;
